@@ -38,16 +38,8 @@ namespace Talrelor.DALLENOR
                 {
                     // Display sub-directory path
                     Trace.WriteLine(SubDirectory);
-                    // Get files in each sub-directory that we have access permission
-                    string[] FileNames = Directory.GetFiles(SubDirectory, searchPattern);
-                    foreach (string FileName in FileNames)
-                    {
-                        fileList.Add(FileName);
-                        Trace.WriteLine(FileName);
-                    }
-
-                    // The recursive call fills the same fileList, so its return value isn't
-                    // needed.
+                    // The recursive call gathers the sub-directory's files into the same
+                    // fileList, so its return value isn't needed.
                     FindFiles(SubDirectory, searchPattern);
 
                     if (SubDirectory.Length == 0)
@@ -56,16 +48,12 @@ namespace Talrelor.DALLENOR
                     }
                 }
 
-                // Files directly in path are gathered only when it has no subdirectories.
-                if (SubDirectories.Length == 0)
+                // Get files in this directory
+                string[] FileNames = Directory.GetFiles(path, searchPattern);
+                foreach (string FileName in FileNames)
                 {
-                    // Get files in this directory
-                    string[] FileNames = Directory.GetFiles(path, searchPattern);
-                    foreach (string FileName in FileNames)
-                    {
-                        fileList.Add(FileName);
-                        Trace.WriteLine(FileName);
-                    }
+                    fileList.Add(FileName);
+                    Trace.WriteLine(FileName);
                 }
 
             }

@@ -30,9 +30,7 @@ namespace Talrelor.DALLENOR
                 for (int i = 0; i < Args.Length; i++)
                 {
                     string Arg = Args[i].ToLower();
-                    // An empty argument would throw here, since Arg[0] needs at least one
-                    // character.
-                    if (Arg[0] == '/' || Arg[0] == '-')
+                    if (Arg.StartsWith("/") || Arg.StartsWith("-"))
                     {
                         Arg = Arg.TrimStart('/', '-');
                         if (Arg == "s")

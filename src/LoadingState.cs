@@ -1,0 +1,14 @@
+namespace Talrelor.DALLENOR
+{
+    /// <summary>
+    /// Where an instrument stands in a firmware load.
+    /// </summary>
+    public enum LoadingState
+    {
+        Idle,
+        Loading,
+        RebootingBoss,
+        Complete,
+        Error
+    }
+}
