@@ -149,9 +149,18 @@ namespace Talrelor.DALLENOR
                 // Must be set before Discover. The versions-finished handler waits until this flag
                 // is true, and the discovery handler skips the grid while it is false.
                 componentsInitialized = true;
-                //build list of instruments to test
-                Discover();
             }
+        }
+
+        /// <summary>
+        /// Discovery starts once the window is shown: only then does the grid hold a row for each
+        /// table row, and updateSingleInstrument finds grid rows by table index.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            //build list of instruments to test
+            Discover();
         }
 
         #region Discovery Events

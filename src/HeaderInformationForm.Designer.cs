@@ -43,7 +43,7 @@ namespace Talrelor.DALLENOR
             this.tb_headers.ReadOnly = true;
             this.tb_headers.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.tb_headers.Size = new System.Drawing.Size(560, 300);
-            this.tb_headers.TabIndex = 0;
+            this.tb_headers.TabIndex = 1;
             this.tb_headers.WordWrap = false;
             // 
             // pb_ok
@@ -53,7 +53,7 @@ namespace Talrelor.DALLENOR
             this.pb_ok.Location = new System.Drawing.Point(497, 322);
             this.pb_ok.Name = "pb_ok";
             this.pb_ok.Size = new System.Drawing.Size(75, 23);
-            this.pb_ok.TabIndex = 1;
+            this.pb_ok.TabIndex = 0;
             this.pb_ok.Text = "OK";
             this.pb_ok.UseVisualStyleBackColor = true;
             // 

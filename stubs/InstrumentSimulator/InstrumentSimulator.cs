@@ -63,7 +63,6 @@ namespace Talrelor.DALLENOR.Stubs
         private void listen(IPAddress address, int port, Action<TcpClient> serve)
         {
             TcpListener listener = new TcpListener(address, port);
-            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             listeners.Add(listener);
             Thread thread = new Thread(delegate()
@@ -78,14 +77,14 @@ namespace Talrelor.DALLENOR.Stubs
                             {
                                 serve(client);
                             }
-                            catch (IOException exc)
+                            catch (Exception exc)
                             {
                                 log.WriteLine("{0}: connection lost: {1}", address, exc.Message);
                             }
                         }
                     }
                 }
-                catch (SocketException)
+                catch (Exception)
                 {
                     // Stop closed the listener.
                 }

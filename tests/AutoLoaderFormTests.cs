@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Talrelor.DALLENOR.Tests
+{
+    public class AutoLoaderFormTests
+    {
+        [Fact]
+        public void MainWindow_ShowsEachInstrumentsStatus_AndLoadsTheTickedOnes()
+        {
+            using (TestSite site = new TestSite())
+            {
+                site.StartSimulator("127.0.0.2," + TestSite.ALLIANCE + ",A1001,2.00", "127.0.0.4," + TestSite.RI + ",R4004,3.00");
+                site.WriteSft("alliance_2.10.sft", TestSite.ALLIANCE, "2.10", 2);
+                site.WriteConfig(TestSite.ConfigInstrument("127.0.0.9", "Column Heater", "TalrelorLoader"), "");
+                string currentDirectory = Environment.CurrentDirectory;
+                Environment.CurrentDirectory = site.Folder;
+                try
+                {
+                    using (AutoLoader form = new AutoLoader())
+                    {
+                        form.Show();
+                        DataGridView grid = form.Controls.OfType<DataGridView>().Single();
+                        Button load = form.Controls.OfType<Button>().Single(b => b.Name == "pb_loadfirmware");
+                        pumpUntil(() => grid.Enabled);
+
+                        Assert.Equal("Update required", status(grid, "127.0.0.2"));
+                        Assert.Equal("Fimware is not available.", status(grid, "127.0.0.4"));
+                        Assert.Equal("Instrument communication failed.", status(grid, "127.0.0.9"));
+                        Assert.Equal(3, grid.Rows.Count);
+                        Assert.True(load.Enabled);
+
+                        load.PerformClick();
+                        pumpUntil(() => status(grid, "127.0.0.2") == "Load complete.");
+                        // Lets the load thread finish its last calls into the window.
+                        Stopwatch watch = Stopwatch.StartNew();
+                        pumpUntil(() => watch.ElapsedMilliseconds > 500);
+                        Assert.False(load.Enabled);
+                        form.Close();
+                    }
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = currentDirectory;
+                }
+            }
+        }
+
+        private static string status(DataGridView grid, string ipAddress)
+        {
+            foreach (DataGridViewRow row in grid.Rows)
+                if ((string)row.Cells["iPAddressDataGridViewTextBoxColumn"].Value == ipAddress)
+                    return (string)row.Cells["statusDataGridViewTextBoxColumn"].Value;
+            return null;
+        }
+
+        private static void pumpUntil(Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition() && watch.ElapsedMilliseconds < 20000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(condition(), "timed out");
+        }
+    }
+}
