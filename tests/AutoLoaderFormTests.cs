@@ -51,6 +51,24 @@ namespace Talrelor.DALLENOR.Tests
             }
         }
 
+        [Fact]
+        public void ServiceMessageBox_ClosesWithOkOnlyForThePassword()
+        {
+            Assert.Equal(DialogResult.Cancel, answerServiceMessageBox("0000"));
+            Assert.Equal(DialogResult.OK, answerServiceMessageBox("1147"));
+        }
+
+        private static DialogResult answerServiceMessageBox(string typed)
+        {
+            using (ServiceMessageBox box = new ServiceMessageBox("1147"))
+            {
+                box.Show();
+                box.Controls.OfType<TextBox>().Single().Text = typed;
+                box.Controls.OfType<Button>().Single(b => b.Name == "pb_ok").PerformClick();
+                return box.DialogResult;
+            }
+        }
+
         private static string status(DataGridView grid, string ipAddress)
         {
             foreach (DataGridViewRow row in grid.Rows)
