@@ -66,7 +66,15 @@ namespace Talrelor.DALLENOR
                 using (FileStream stream = File.OpenRead(ConfigFileName))
                     config = (Config)new XmlSerializer(typeof(Config)).Deserialize(stream);
 
-            foreach (WDHCPInstrumentInfo info in config.Instruments)
+            addInstruments(config.Instruments);
+        }
+
+        /// <summary>
+        /// Adds a LoadingInfo for each instrument whose IP address is new.
+        /// </summary>
+        private void addInstruments(List<WDHCPInstrumentInfo> instruments)
+        {
+            foreach (WDHCPInstrumentInfo info in instruments)
                 if (!LoadingInfos.ContainsKey(info.IPAddress))
                     LoadingInfos.Add(info.IPAddress, new InstrumentLoadingInfo(this, info));
         }
@@ -89,10 +97,7 @@ namespace Talrelor.DALLENOR
                 using (StreamReader reader = new StreamReader(client.GetStream()))
                     discoveryXml = reader.ReadToEnd();
 
-                List<WDHCPInstrumentInfo> instruments = (List<WDHCPInstrumentInfo>)new XmlSerializer(typeof(List<WDHCPInstrumentInfo>)).Deserialize(new StringReader(discoveryXml));
-                foreach (WDHCPInstrumentInfo info in instruments)
-                    if (!LoadingInfos.ContainsKey(info.IPAddress))
-                        LoadingInfos.Add(info.IPAddress, new InstrumentLoadingInfo(this, info));
+                addInstruments((List<WDHCPInstrumentInfo>)new XmlSerializer(typeof(List<WDHCPInstrumentInfo>)).Deserialize(new StringReader(discoveryXml)));
             }
             catch (Exception exc)
             {
