@@ -24,6 +24,14 @@ namespace Talrelor.DALLENOR
         /// </summary>
         public uint IMGcheckField { get; private set; }
 
+        /// <summary>
+        /// Same Version and IMGcheckField: the instrument runs the file's image.
+        /// </summary>
+        public bool IsSameImage(FlashHeader other)
+        {
+            return Version == other.Version && IMGcheckField == other.IMGcheckField;
+        }
+
         public static FlashHeader Read(BinaryReader reader)
         {
             return new FlashHeader(reader.ReadString(), reader.ReadString(), reader.ReadString(), reader.ReadUInt32());

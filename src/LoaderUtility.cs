@@ -310,8 +310,7 @@ namespace Talrelor.DALLENOR
                 {
                     if (InstrumentFlashHeader == null || !IsFilePathSelected)
                         return false;
-                    FlashHeader file = FileFlashHeaders[SelectedFilePath];
-                    return file.Version == InstrumentFlashHeader.Version && file.IMGcheckField == InstrumentFlashHeader.IMGcheckField;
+                    return FileFlashHeaders[SelectedFilePath].IsSameImage(InstrumentFlashHeader);
                 }
             }
             public bool IsMarkedForUpdate { get; set; }
@@ -417,7 +416,7 @@ namespace Talrelor.DALLENOR
                         try
                         {
                             FlashHeader header = talrelorLoader.ReadFlashHeader();
-                            if (header.Version == file.Version && header.IMGcheckField == file.IMGcheckField)
+                            if (header.IsSameImage(file))
                             {
                                 InstrumentFlashHeader = header;
                                 State = LoadingState.Complete;

@@ -36,7 +36,7 @@ namespace Talrelor.DALLENOR
         /// <summary>
         /// The header last read from the instrument.
         /// </summary>
-        public FlashHeader InstrumentFlashHeader { get; private set; }
+        private FlashHeader instrumentFlashHeader;
         /// <summary>
         /// The header of the file selected for the instrument.
         /// </summary>
@@ -49,11 +49,11 @@ namespace Talrelor.DALLENOR
         }
         public string InstrumentVersion
         {
-            get { return InstrumentFlashHeader == null ? string.Empty : InstrumentFlashHeader.Version; }
+            get { return instrumentFlashHeader == null ? string.Empty : instrumentFlashHeader.Version; }
         }
         public string InstrumentChecksum
         {
-            get { return InstrumentFlashHeader == null ? string.Empty : InstrumentFlashHeader.IMGcheckField.ToString("X"); }
+            get { return instrumentFlashHeader == null ? string.Empty : instrumentFlashHeader.IMGcheckField.ToString("X"); }
         }
         public string FileVersion
         {
@@ -65,12 +65,12 @@ namespace Talrelor.DALLENOR
         }
         public string SerialNumber
         {
-            get { return InstrumentFlashHeader == null ? string.Empty : InstrumentFlashHeader.SerialNumber; }
+            get { return instrumentFlashHeader == null ? string.Empty : instrumentFlashHeader.SerialNumber; }
             set
             {
                 sendCommand(CMD_SETSERIALNUMBER, value);
-                if (InstrumentFlashHeader != null)
-                    InstrumentFlashHeader.SerialNumber = value;
+                if (instrumentFlashHeader != null)
+                    instrumentFlashHeader.SerialNumber = value;
             }
         }
         #endregion ILoaderInfo
@@ -84,8 +84,8 @@ namespace Talrelor.DALLENOR
                 BinaryWriter writer = new BinaryWriter(stream);
                 writer.Write(CMD_READHEADER);
                 writer.Flush();
-                InstrumentFlashHeader = FlashHeader.Read(new BinaryReader(stream));
-                return InstrumentFlashHeader;
+                instrumentFlashHeader = FlashHeader.Read(new BinaryReader(stream));
+                return instrumentFlashHeader;
             }
         }
 
