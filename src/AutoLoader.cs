@@ -86,6 +86,7 @@ namespace Talrelor.DALLENOR
         delegate void setInfoTextDelegate(string text);
         delegate void setStatusTextDelegate(String ipaddress, string text);
         delegate void voidDelegate();
+        delegate void discoveryFinishedDelegate(string discoveryxml);
 
         //constructors
         public AutoLoader()
@@ -194,12 +195,18 @@ namespace Talrelor.DALLENOR
                 // finish handler sets its own flag under the same lock and runs DeturmineVersions
                 // only if the other flag is already set. That way it runs once, from whichever
                 // handler finishes last.
-                instrumentFlashHeadersFinished = true;
-                if (fileFlashHeadersFinished)
+                try
                 {
-                    loaderUtility.DeturmineVersions();
+                    instrumentFlashHeadersFinished = true;
+                    if (fileFlashHeadersFinished)
+                    {
+                        loaderUtility.DeturmineVersions();
+                    }
                 }
-                Monitor.Exit(deturmineVersionsLock);
+                finally
+                {
+                    Monitor.Exit(deturmineVersionsLock);
+                }
             }
             else
                 throw new Exception(@"deturmineVersionsLock timeout in loaderUtility_RetrieveInstrumentFlashHeadersFinished.");
@@ -212,12 +219,18 @@ namespace Talrelor.DALLENOR
             {
                 // Counterpart of the instrument-header handler: set this flag under the lock, then
                 // compare versions only if the instrument side is already done.
-                fileFlashHeadersFinished = true;
-                if (instrumentFlashHeadersFinished)
+                try
                 {
-                    loaderUtility.DeturmineVersions();
+                    fileFlashHeadersFinished = true;
+                    if (instrumentFlashHeadersFinished)
+                    {
+                        loaderUtility.DeturmineVersions();
+                    }
                 }
-                Monitor.Exit(deturmineVersionsLock);
+                finally
+                {
+                    Monitor.Exit(deturmineVersionsLock);
+                }
             }
             else
                 throw new Exception(@"deturmineVersionsLock timeout in loaderUtility_RetrieveInstrumentFlashHeadersFinished.");
@@ -225,6 +238,13 @@ namespace Talrelor.DALLENOR
 
         private void discoveryFinished(string discoveryxml)
         {
+            // The rows are bound to the grid, so they are updated on the UI thread.
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new discoveryFinishedDelegate(discoveryFinished), new object[] { discoveryxml });
+                return;
+            }
+
             magbox_manualLookupRequired = false;
             foreach (LoaderUtility.InstrumentLoadingInfo ili in loaderUtility.LoadingInfos.Values)
             {
@@ -362,6 +382,13 @@ namespace Talrelor.DALLENOR
                     drarr[8] = string.Format("0x{0:X}", info.FileFlashHeaders[info.SelectedFilePath].IMGcheckField);
                 }
 
+                // A row that is not in the table yet is added now, so that its grid row exists
+                // for the style below.
+                if (this.dataSet1.Tables[0].Rows.IndexOf(dr) < 0)
+                {
+                    dr.ItemArray = drarr;
+                    AddDataRow(dr);
+                }
 
                 DataGridViewCellStyle ds = new DataGridViewCellStyle(dataGridView1.DefaultCellStyle);
                 if (!info.IsCurrent && info.IsFilePathSelected)
@@ -415,24 +442,29 @@ namespace Talrelor.DALLENOR
             // reports a DHCP failure, and an empty result clears the info text.
             if (Monitor.TryEnter(this.discoveryLock, 20000))
             {
-                if (this.componentsInitialized)
+                try
                 {
-                    if (e.DiscoveryXml == @"ERROR")
+                    if (this.componentsInitialized)
                     {
-                        setInfoText(AutoLoaderResource.Info_DHCPCommunication);
-                    }
-                    else if (!string.IsNullOrEmpty(e.DiscoveryXml))
-                    {
-                        discoveryFinished(e.DiscoveryXml);
-                        setInfoText(AutoLoaderResource.Info_Analyzing);
+                        if (e.DiscoveryXml == @"ERROR")
+                        {
+                            setInfoText(AutoLoaderResource.Info_DHCPCommunication);
+                        }
+                        else if (!string.IsNullOrEmpty(e.DiscoveryXml))
+                        {
+                            discoveryFinished(e.DiscoveryXml);
+                            setInfoText(AutoLoaderResource.Info_Analyzing);
+                        }
+                        else
+                            setInfoText(string.Empty);
                     }
                     else
-                        setInfoText(string.Empty);
+                        dataObjectUpdateNeeded = true;
                 }
-                else
-                    dataObjectUpdateNeeded = true;
-
-                Monitor.Exit(discoveryLock);
+                finally
+                {
+                    Monitor.Exit(discoveryLock);
+                }
             }
             else
                 throw new Exception(@"discoveryLock timeout in loaderUtility_DiscoveryFinished.");
@@ -457,9 +489,9 @@ namespace Talrelor.DALLENOR
                     string[] fileresource = new string[ili.FileFlashHeaders.Count];
                     ili.FileFlashHeaders.Keys.CopyTo(fileresource, 0);
 
-                    SelectSFTFile ss = new SelectSFTFile(fileresource);
-                    if (ss.ShowDialog() == DialogResult.OK)
-                        ili.SelectFilePath(ss.SelectedFilePath, false);
+                    using (SelectSFTFile ss = new SelectSFTFile(fileresource))
+                        if (ss.ShowDialog() == DialogResult.OK)
+                            ili.SelectFilePath(ss.SelectedFilePath, false);
                 }
             }
 
@@ -467,8 +499,14 @@ namespace Talrelor.DALLENOR
             // discovery handler. If the lock is not taken within 10 s, the refresh is skipped.
             if (Monitor.TryEnter(discoveryLock, 10000))
             {
-                discoveryFinished(string.Empty);
-                Monitor.Exit(discoveryLock);
+                try
+                {
+                    discoveryFinished(string.Empty);
+                }
+                finally
+                {
+                    Monitor.Exit(discoveryLock);
+                }
             }
 
             updateButtons();
@@ -1098,9 +1136,9 @@ namespace Talrelor.DALLENOR
                             string[] fileresource = new string[ili.FileFlashHeaders.Count];
                             ili.FileFlashHeaders.Keys.CopyTo(fileresource,0);
 
-                            SelectSFTFile ss = new SelectSFTFile(fileresource);
-                            if(ss.ShowDialog()== DialogResult.OK)
-                                ili.SelectFilePath(ss.SelectedFilePath, false);
+                            using (SelectSFTFile ss = new SelectSFTFile(fileresource))
+                                if(ss.ShowDialog()== DialogResult.OK)
+                                    ili.SelectFilePath(ss.SelectedFilePath, false);
                         }
                         else
                         {

@@ -102,11 +102,10 @@ namespace Talrelor.DALLENOR
             catch (Exception exc)
             {
                 AutoLogger.ErrorLog(exc, "WDHCP discovery failed");
-                if (DiscoveryFinished != null)
-                    DiscoveryFinished(this, new DiscoveryEventArgs(@"ERROR"));
-                return;
+                discoveryXml = @"ERROR";
             }
-            // The rows are added while no instrument header is read yet.
+            // The rows are added while no instrument header is read yet. Without WDHCP, the
+            // config's instruments are still read.
             if (DiscoveryFinished != null)
                 DiscoveryFinished(this, new DiscoveryEventArgs(discoveryXml));
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -18,35 +19,47 @@ namespace Talrelor.DALLENOR.Tests
                 site.StartSimulator("127.0.0.2," + TestSite.ALLIANCE + ",A1001,2.00", "127.0.0.4," + TestSite.RI + ",R4004,3.00");
                 site.WriteSft("alliance_2.10.sft", TestSite.ALLIANCE, "2.10", 2);
                 site.WriteConfig(TestSite.ConfigInstrument("127.0.0.9", "Column Heater", "TalrelorLoader"), "");
-                string currentDirectory = Environment.CurrentDirectory;
-                Environment.CurrentDirectory = site.Folder;
+                showWindow(site, delegate(AutoLoader form, DataGridView grid)
+                {
+                    Button load = form.Controls.OfType<Button>().Single(b => b.Name == "pb_loadfirmware");
+                    Assert.Equal("Update required", status(grid, "127.0.0.2"));
+                    Assert.Equal("Fimware is not available.", status(grid, "127.0.0.4"));
+                    Assert.Equal("Instrument communication failed.", status(grid, "127.0.0.9"));
+                    Assert.Equal(3, grid.Rows.Count);
+                    Assert.True(load.Enabled);
+
+                    load.PerformClick();
+                    pumpUntil(() => status(grid, "127.0.0.2") == "Load complete.");
+                    // Lets the load thread finish its last calls into the window.
+                    Stopwatch watch = Stopwatch.StartNew();
+                    pumpUntil(() => watch.ElapsedMilliseconds > 500);
+                    Assert.False(load.Enabled);
+                });
+            }
+        }
+
+        [Fact]
+        public void MainWindow_WithoutWDHCPService_ListsTheConfiguredInstruments()
+        {
+            int wdhcpPort = LoaderUtility.WDHCPPort;
+            using (TestSite site = new TestSite())
+            {
+                site.StartSimulator("127.0.0.2," + TestSite.ALLIANCE + ",A1001,2.00");
+                site.WriteSft("alliance_2.10.sft", TestSite.ALLIANCE, "2.10", 2);
+                site.WriteConfig(TestSite.ConfigInstrument("127.0.0.2", TestSite.ALLIANCE, "TalrelorLoader"), "");
+                // Nothing answers on this port.
+                LoaderUtility.WDHCPPort = wdhcpPort + 1;
                 try
                 {
-                    using (AutoLoader form = new AutoLoader())
+                    showWindow(site, delegate(AutoLoader form, DataGridView grid)
                     {
-                        form.Show();
-                        DataGridView grid = form.Controls.OfType<DataGridView>().Single();
-                        Button load = form.Controls.OfType<Button>().Single(b => b.Name == "pb_loadfirmware");
-                        pumpUntil(() => grid.Enabled);
-
                         Assert.Equal("Update required", status(grid, "127.0.0.2"));
-                        Assert.Equal("Fimware is not available.", status(grid, "127.0.0.4"));
-                        Assert.Equal("Instrument communication failed.", status(grid, "127.0.0.9"));
-                        Assert.Equal(3, grid.Rows.Count);
-                        Assert.True(load.Enabled);
-
-                        load.PerformClick();
-                        pumpUntil(() => status(grid, "127.0.0.2") == "Load complete.");
-                        // Lets the load thread finish its last calls into the window.
-                        Stopwatch watch = Stopwatch.StartNew();
-                        pumpUntil(() => watch.ElapsedMilliseconds > 500);
-                        Assert.False(load.Enabled);
-                        form.Close();
-                    }
+                        Assert.Equal(Color.Red, grid.Rows[0].DefaultCellStyle.ForeColor);
+                    });
                 }
                 finally
                 {
-                    Environment.CurrentDirectory = currentDirectory;
+                    LoaderUtility.WDHCPPort = wdhcpPort;
                 }
             }
         }
@@ -66,6 +79,30 @@ namespace Talrelor.DALLENOR.Tests
                 box.Controls.OfType<TextBox>().Single().Text = typed;
                 box.Controls.OfType<Button>().Single(b => b.Name == "pb_ok").PerformClick();
                 return box.DialogResult;
+            }
+        }
+
+        /// <summary>
+        /// Opens the main window in the site folder and checks it once the scan has ended.
+        /// </summary>
+        private static void showWindow(TestSite site, Action<AutoLoader, DataGridView> check)
+        {
+            string currentDirectory = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = site.Folder;
+            try
+            {
+                using (AutoLoader form = new AutoLoader())
+                {
+                    form.Show();
+                    DataGridView grid = form.Controls.OfType<DataGridView>().Single();
+                    pumpUntil(() => grid.Enabled);
+                    check(form, grid);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = currentDirectory;
             }
         }
 

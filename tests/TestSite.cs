@@ -81,8 +81,6 @@ namespace Talrelor.DALLENOR.Tests
             lu.DiscoveryFinished += delegate(object sender, LoaderUtility.DiscoveryEventArgs e)
             {
                 discoveryXml = e.DiscoveryXml;
-                if (discoveryXml == "ERROR")
-                    done.Set();
             };
             lu.RetrieveFileFlashHeadersFinished += delegate { lu.DeturmineVersions(); };
             lu.DeturmineVersionsFinished += delegate { done.Set(); };
