@@ -27,7 +27,7 @@ namespace Talrelor.DALLENOR
         /// </summary>
         public static bool ServiceMode
         {
-            get { return LoaderUtility.ServiceMode;;}
+            get { return LoaderUtility.ServiceMode; }
             set { LoaderUtility.ServiceMode = value; }
         }
         public static bool OverrideValidation
@@ -867,8 +867,8 @@ namespace Talrelor.DALLENOR
         {
             if ((e.Button == MouseButtons.Right) && (e.RowIndex >= 0))
             {
-                DataGridView List = ((DataGridView)sender);
-                List.Rows[e.RowIndex].Selected = true;
+                DataGridView grid = (DataGridView)sender;
+                grid.Rows[e.RowIndex].Selected = true;
             }
         }
 
@@ -972,7 +972,7 @@ namespace Talrelor.DALLENOR
         {
             try
             {
-                ServiceMessageBox smb = new ServiceMessageBox("1147");
+                ServiceMessageBox smb = new ServiceMessageBox(Program.SERVICE_MODE_PASSWORD);
                 // Service mode is on only when the dialog returns OK. Cancelling turns it off.
                 ServiceMode = smb.ShowDialog() == DialogResult.OK;
                 UpdateServiceMode();
