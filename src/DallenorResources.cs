@@ -40,8 +40,7 @@ namespace Talrelor.DALLENOR {
 		protected static ResourceManager Initialize(string nm, Assembly a) {
 
 			SetCulture();
-			ResourceManager rm = new ResourceManager(BaseNamePrefix + nm, a);
-			return rm;
+			return new ResourceManager(BaseNamePrefix + nm, a);
 		}
 
 		public enum LocalLanguage { English, Japanese, Chinese, Korean, Pseudo };

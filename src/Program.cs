@@ -73,17 +73,16 @@ namespace Talrelor.DALLENOR
             // Attempts to load an assembly from an embedded resource.
             try
             {
-                System.Reflection.Assembly executingAssemblies = System.Reflection.Assembly.GetExecutingAssembly();
+                System.Reflection.Assembly executingAssembly = System.Reflection.Assembly.GetExecutingAssembly();
                 System.Reflection.AssemblyName assemblyName = new System.Reflection.AssemblyName(args.Name);
 
                 // Resource names follow the default namespace plus folder, so an embedded DLL must
                 // sit under EmbeddedAssemblies with a file name equal to the simple assembly name.
-                using (System.IO.Stream stream = executingAssemblies.GetManifestResourceStream(string.Format("Talrelor.DALLENOR.EmbeddedAssemblies.{0}.dll", assemblyName.Name)))
+                using (System.IO.Stream stream = executingAssembly.GetManifestResourceStream(string.Format("Talrelor.DALLENOR.EmbeddedAssemblies.{0}.dll", assemblyName.Name)))
                 {
                     byte[] buffer = new byte[stream.Length];
                     stream.Read(buffer, 0, buffer.Length);
-                    System.Reflection.Assembly assembly = System.Reflection.Assembly.Load(buffer);
-                    return assembly;
+                    return System.Reflection.Assembly.Load(buffer);
                 }
             }
             catch (Exception)
