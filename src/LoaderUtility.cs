@@ -105,8 +105,9 @@ namespace Talrelor.DALLENOR
                 discoveryXml = @"ERROR";
             }
             // The rows are added while no instrument header is read yet. Without WDHCP, the
-            // config's instruments are still read.
-            if (DiscoveryFinished != null)
+            // config's instruments are still read, and the failure is reported last so that it
+            // stays on the window's info line once the scan has ended.
+            if (DiscoveryFinished != null && discoveryXml != @"ERROR")
                 DiscoveryFinished(this, new DiscoveryEventArgs(discoveryXml));
 
             foreach (InstrumentLoadingInfo ili in LoadingInfos.Values)
@@ -127,6 +128,8 @@ namespace Talrelor.DALLENOR
             }
             if (RetrieveFileFlashHeadersFinished != null)
                 RetrieveFileFlashHeadersFinished(this, EventArgs.Empty);
+            if (DiscoveryFinished != null && discoveryXml == @"ERROR")
+                DiscoveryFinished(this, new DiscoveryEventArgs(discoveryXml));
         }
 
         public bool ContainsAlliance()

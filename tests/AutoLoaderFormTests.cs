@@ -55,6 +55,10 @@ namespace Talrelor.DALLENOR.Tests
                     {
                         Assert.Equal("Update required", status(grid, "127.0.0.2"));
                         Assert.Equal(Color.Red, grid.Rows[0].DefaultCellStyle.ForeColor);
+                        // Lets the scan thread finish its last calls into the window.
+                        Stopwatch watch = Stopwatch.StartNew();
+                        pumpUntil(() => watch.ElapsedMilliseconds > 500);
+                        Assert.Equal("DHCP communication lost", form.Controls.OfType<Label>().Single(l => l.Name == "lbl_info").Text);
                     });
                 }
                 finally

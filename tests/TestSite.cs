@@ -77,15 +77,17 @@ namespace Talrelor.DALLENOR.Tests
             lu.DetectAndProcessInstruments();
 
             string discoveryXml = null;
-            ManualResetEvent done = new ManualResetEvent(false);
+            // Discovery is reported first, or after the versions when WDHCP fails.
+            CountdownEvent done = new CountdownEvent(2);
             lu.DiscoveryFinished += delegate(object sender, LoaderUtility.DiscoveryEventArgs e)
             {
                 discoveryXml = e.DiscoveryXml;
+                done.Signal();
             };
             lu.RetrieveFileFlashHeadersFinished += delegate { lu.DeturmineVersions(); };
-            lu.DeturmineVersionsFinished += delegate { done.Set(); };
+            lu.DeturmineVersionsFinished += delegate { done.Signal(); };
             LoaderUtility.WDHCPDiscover();
-            Assert.True(done.WaitOne(20000), "the scan did not finish");
+            Assert.True(done.Wait(20000), "the scan did not finish");
             loaderUtility = lu;
             return discoveryXml;
         }
